@@ -1,0 +1,24 @@
+namespace GooglePlayGames.BasicApi
+{
+	/// <summary>
+	/// Each enum here starts at 1, so a default zero matches no member.
+	/// </summary>
+	public enum LeaderboardCollection
+	{
+		Public = 1,
+		Social = 2
+	}
+
+	public enum LeaderboardStart
+	{
+		TopScores = 1,
+		PlayerCentered = 2
+	}
+
+	public enum LeaderboardTimeSpan
+	{
+		Daily = 1,
+		Weekly = 2,
+		AllTime = 3
+	}
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// A callback that takes and returns nothing.
+/// </summary>
+public delegate void OnEndCallback();
