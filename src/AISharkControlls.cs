@@ -295,7 +295,7 @@ public class AISharkControlls : MonoBehaviour
 
     private void OnTriggerEnter(Collider _col)
     {
-        if (GameManager._instance.m_GameState != GameManager.e_GameState.Play)
+        if (GameManager._instance.m_GameState != GameManager.e_Gamestate.GamePlay)
             return;
 
         #region ==================	Touched Hunter ====================

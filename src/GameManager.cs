@@ -62,7 +62,7 @@ public class GameManager : MonoBehaviour
         {
             Sound_Manager._instance.Stop_AllSounds();
             Sound_Manager._instance.Sound_PlayBG.Play();
-            if(StaticVariables.m_GamePlay==StaticVariables.e_GamePlay.SurFace)
+            if(StaticVariables.m_GamePlay==StaticVariables.e_GamePlay.Surface)
             {
                 Sound_Manager._instance.Sound_Surface.Play();
             }

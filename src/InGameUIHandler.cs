@@ -297,7 +297,7 @@ public class InGameUIHandler : MonoBehaviour
 
     public void Show_LCProperties()
     {
-        if (StaticVariables.m_GameMode == StaticVariables.e_GameMode.StoryMode)
+        if (StaticVariables.m_GameMode == StaticVariables.e_GameMode.Career)
         {
             if (StaticVariables.mi_UnlockedLevelsCr < StaticVariables.mi_TotalLevelsC)
             {

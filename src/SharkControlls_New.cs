@@ -272,7 +272,7 @@ public class SharkControlls_New : MonoBehaviour {
     Collision _tube;
     void OnCollisionEnter(Collision _obj)
     {
-        if (GameManager._instance.m_GameState == GameManager.e_GameState.Play)
+        if (GameManager._instance.m_GameState == GameManager.e_Gamestate.GamePlay)
         {
             if (_obj.transform.name.Contains("Tube"))
             {
@@ -445,7 +445,7 @@ public class SharkControlls_New : MonoBehaviour {
     void OnTriggerEnter(Collider _col)
     {
 
-        if (GameManager._instance.m_GameState == GameManager.e_GameState.Play)
+        if (GameManager._instance.m_GameState == GameManager.e_Gamestate.GamePlay)
         {
             if (_col.transform.tag.Contains("Hunter"))
             {

@@ -96,6 +96,12 @@ public class SoldierController: MonoBehaviour
 
 	private void MoveTowardsObj()
 	{
+		// Once stopped, the soldier shoots every mf_ShootSpeed seconds until it walks again.
+		if(!isMoving && !isShooting)
+		{
+			isShooting = true;
+			InvokeRepeating("ShootPlayer",0,mf_ShootSpeed);
+		}
 	}
 
 	public void StartFollowing()
@@ -116,6 +122,7 @@ public class SoldierController: MonoBehaviour
 		{
 			isMoving = true;
 			agent.Resume();
+			CancelShootInvoke();
 
 			_animator.SetInteger("AnimCount",5);
 
@@ -131,6 +138,11 @@ public class SoldierController: MonoBehaviour
 
 	public void CancelShootInvoke()
 	{
+		if(isShooting)
+		{
+			CancelInvoke("ShootPlayer");
+			isShooting = false;
+		}
 	}
 	
 	private void ShootPlayer()
@@ -156,6 +168,7 @@ public class SoldierController: MonoBehaviour
 			if (hit.transform.name == "Dino") 
 			{
 				DinoVisible = true;
+				_obj = hit.transform.gameObject;
                 Fire_Particle.Play();
 
 				// ShotDino runs 0.2 s after the muzzle flash starts.
@@ -168,6 +181,8 @@ public class SoldierController: MonoBehaviour
 
 	private void ShotDino()
 	{
+		if(DinoVisible && _obj)
+			_obj.SendMessage("ApplyDamage",DamagePercent,SendMessageOptions.DontRequireReceiver);
 	}
 
 	public void RecieveDamage(int mdamage = 0)

@@ -266,7 +266,8 @@ public class UpgradeManager : MonoBehaviour
 	
 	void Check_Warn ()
 	{
-		
+		char[] c_Shark = StaticVariables.strUnlockedSharks.ToCharArray();
+		mg_WarnPanel.SetActive (c_Shark [mi_SharkID - 1] != '1');
 	}
 	
 	public void SelectShark (int ID)
