@@ -90,7 +90,8 @@ namespace UnityEngine
         {
             bool now = go.activeInHierarchy;
             if (now == was) return;
-            var list = new List<MonoBehaviour>(go.GetComponentsInChildren<MonoBehaviour>(false));
+            var list = new List<MonoBehaviour>(go.GetComponents<MonoBehaviour>());
+            foreach (Transform c in go.transform) list.AddRange(c.gameObject.GetComponentsInChildren<MonoBehaviour>(false));
             if (now)
             {
                 if (buildDepth > 0) pendingAwake.AddRange(list);
