@@ -198,7 +198,9 @@ namespace Example
             menu.mg_BtnUAlvls = ual.ToArray();
 
             Obj("SharkModel", null, 0, 0, 10).AddComponent<RotateObject>().RoteationSpeed = 30f;
-            Obj("PresentationModel", null, 0, -2, 10).AddComponent<Presentation>();
+            var model = Obj("PresentationModel", null, 0, -2, 10);
+            model.transform.rotation = Quaternion.Euler(0, 180, 0);
+            model.AddComponent<Presentation>();
         }
 
         // A mode's level list: 15 items, each with its level Image (child 0), a frame, the lock Image

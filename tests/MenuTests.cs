@@ -1,0 +1,134 @@
+// M1–M7: the menu, "0_Menu", reached at start through "LoadingScene".
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests : GameTest
+{
+    static bool Locked(string m, int i) { return Any("im_Lock" + m + "_" + i).GetComponent<Image>().enabled; }
+
+    [Fact]
+    public void M1_Start_opens_main_page_with_music_and_coins()
+    {
+        StaticVariables.mi_TotalCoins = 1234;
+        Begin();
+        Assert.True(Logged("Loading Scene :::: 0_Menu"));
+        Assert.Equal("0_Menu", Scene);
+        Assert.Equal("Main menu", Text("Text_Page"));
+        Assert.Equal(new[] { true, false, false, false }, MenuHandler._instance.mg_UIObjs.Select(p => p.activeSelf));
+        Assert.True(Sound_Manager._instance.Sound_Menu.isPlaying);
+        Assert.Equal("1234", Text("Text_Coins"));
+    }
+
+    [Fact]
+    public void M2_Sound_switches_off_and_on()
+    {
+        Begin();
+        Go("click Btn_Settings", "click Btn_Sound", "wait 0.2");
+        Assert.Equal(0, StaticVariables.iSoundStatus);
+        Assert.Equal(0f, AudioListener.volume);
+        Assert.Equal("Sound Off", Text("Text_SoundOff"));
+        Assert.False(Active("Text_SoundOn"));
+        Go("click Btn_Sound", "wait 0.2");
+        Assert.Equal(1, StaticVariables.iSoundStatus);
+        Assert.Equal(1f, AudioListener.volume);
+        Assert.Equal("Sound On", Text("Text_SoundOn"));
+        Assert.False(Active("Text_SoundOff"));
+    }
+
+    [Fact]
+    public void M3_Store_and_packs_fade_and_one_button_pulses()
+    {
+        Begin();
+        Go("click Btn_StoreM", "wait 1");
+        Assert.Equal("Store", Text("Text_Page"));
+        Assert.Equal(1f, Alpha("Store"));
+        var items = MenuHandler._instance.mg_Store.GetComponent<StoreBtnHighlight>().mlist_Btns;
+        var grown = new System.Collections.Generic.HashSet<string>();
+        for (int i = 0; i < 15; i++)
+        {
+            EngineHost.Step();
+            foreach (var b in items) if (b.transform.localScale.x > 1.05f) grown.Add(b.name);
+        }
+        Assert.Single(grown);
+        Go("click Btn_Packs", "wait 0.6");
+        Assert.Equal(1f, Alpha("Packs"));
+        Assert.False(Active("Store"));
+        Assert.All(items, b => Assert.Equal(Vector3.one, b.transform.localScale));
+        Go("click Btn_SetBack", "wait 0.1");
+        Assert.Equal("Main menu", Text("Text_Page"));
+        Assert.False(Active("StorePage"));
+    }
+
+    [Fact]
+    public void M4_Mode_and_levels_show_numbers_and_locks()
+    {
+        StaticVariables.mi_UnlockedLevelsCr = 3;
+        Begin();
+        Go("click Btn_Play");
+        Assert.Equal("Choose a mode", Text("Text_Page"));
+        Go("click Btn_Career", "wait 1");
+        Assert.Equal("Career", Text("Text_Page"));
+        var sel = LevelSelectionHandler._instance;
+        for (int i = 1; i <= 15; i++)
+        {
+            Assert.Equal(" " + i, Text("Text_LevelC_" + i));
+            Assert.Equal(i > 3, Locked("C", i));
+            var sprite = Find("LevelC_" + i).transform.GetChild(0).GetComponent<Image>().sprite;
+            Assert.Same(i <= 3 ? sel.mlist_sprULC[i - 1] : sel.mlist_sprLC[i - 1], sprite);
+        }
+        Go("click Btn_LSBack", "wait 0.1");
+        Assert.Equal("Choose a mode", Text("Text_Page"));
+        Assert.False(Active("LevelSelC"));
+        Go("click Btn_Timer", "wait 1");
+        Assert.Equal("Timer Attack", Text("Text_Page"));
+        Assert.Equal(" 15", Text("Text_LevelT_15"));
+        Assert.False(Locked("T", 1));
+        Assert.True(Locked("T", 2));
+    }
+
+    [Fact]
+    public void M5_Choose_a_level_loads_Upgrade_or_asks_the_store()
+    {
+        StaticVariables.mi_UnlockedLevelsCr = 2;
+        Begin();
+        Go("click Btn_Play", "click Btn_Career", "click LevelC_3", "wait 0.5");
+        Assert.True(Logged("BuyItem :::: item 2 not paid"));
+        Assert.Equal(1, StaticVariables.mi_CurrentLevel);
+        Assert.Equal(2, StaticVariables.mi_UnlockedLevelsCr);
+        Assert.Equal("0_Menu", Scene);
+        Go("click LevelC_2", "wait 1");
+        Assert.Equal(2, StaticVariables.mi_CurrentLevel);
+        Assert.True(Logged("Loading Scene :::: Upgrade"));
+        Assert.Equal("Upgrade", Scene);
+    }
+
+    [Fact]
+    public void M6_Services_are_reached_and_free_cash_adds_1000()
+    {
+        Begin();
+        Go("click Btn_MG", "click Btn_LB", "click Btn_Ach", "click Btn_FreeCash", "wait 0.1");
+        Assert.True(Logged("would show More Games"));
+        Assert.True(Logged("would show Leaderboards"));
+        Assert.True(Logged("would show Achievements"));
+        Assert.True(Logged("Reward Video watched"));
+        Assert.Equal(1000, StaticVariables.mi_TotalCoins);
+        Assert.Equal("1000", Text("Text_Coins"));
+    }
+
+    [Fact]
+    public void M7_Unlock_all_levels_opens_both_modes_and_hides_offers()
+    {
+        Begin();
+        LevelSelectionHandler._instance.UnlockAllLvls();
+        Assert.Equal(15, StaticVariables.mi_UnlockedLevelsCr);
+        Assert.Equal(15, StaticVariables.mi_UnlockedLevelsTa);
+        Assert.All(All("Btn_UALevels"), b => Assert.False(b.activeSelf));
+        Assert.False(Any("Btn_NoAds").activeSelf);
+        Go("click Btn_Play", "click Btn_Career", "wait 0.1");
+        Assert.All(Enumerable.Range(1, 15), i => Assert.False(Locked("C", i)));
+        Go("click Btn_LSBack", "click Btn_Timer", "wait 0.1");
+        Assert.All(Enumerable.Range(1, 15), i => Assert.False(Locked("T", i)));
+    }
+}
