@@ -10,11 +10,14 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class GameTest
+public abstract class GameTest : System.IDisposable
 {
     protected readonly List<string> Log = new List<string>();
 
     protected GameTest() { Reset(); }
+
+    // A script that throws is logged by the engine stand-in and fails the test.
+    public void Dispose() { Assert.DoesNotContain(Log, l => l.StartsWith("Error")); }
 
     protected void Reset()
     {
@@ -37,7 +40,7 @@ public abstract class GameTest
         foreach (var c in commands)
         {
             string r = Example.Game.Do(c);
-            Assert.False(r.StartsWith("no ") || r.StartsWith("unknown") || r.StartsWith("missing") || r.StartsWith("not a"), c + ": " + r);
+            Assert.False(r.StartsWith("no ") || r.StartsWith("unknown") || r.StartsWith("missing") || r.StartsWith("not a") || r.StartsWith("error") || r.Contains("scaled to zero"), c + ": " + r);
             sb.Append(r);
         }
         return sb.ToString();
