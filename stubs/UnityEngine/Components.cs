@@ -67,8 +67,7 @@ namespace UnityEngine
     public class GUITexture : Behaviour
     {
         public Texture texture;
-        public Rect pixelInset;
-        public Rect GetScreenRect() { return pixelInset; }
+        public Rect GetScreenRect() { return new Rect(); }
     }
 
     public static class RenderSettings

@@ -5,26 +5,19 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
         public float mass = 1f, drag;
-        public bool useGravity = true, isKinematic;
+        public bool useGravity = true;
         Vector3 acceleration;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            if (mode == ForceMode.Force) acceleration += force / mass;
-            else if (mode == ForceMode.Acceleration) acceleration += force;
-            else if (mode == ForceMode.Impulse) velocity += force / mass;
-            else velocity += force;
-        }
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { acceleration += force / mass; }
 
         internal void Integrate(float dt)
         {
-            if (isKinematic) { acceleration = Vector3.zero; return; }
             velocity += (acceleration + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
             velocity *= 1f / (1f + drag * dt);
             acceleration = Vector3.zero;
@@ -121,8 +114,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
@@ -214,7 +205,7 @@ namespace UnityEngine
                 float d = c.RayDistance(ray);
                 if (d < 0f || d > best) continue;
                 best = d;
-                hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+                hitInfo = new RaycastHit { collider = c };
             }
             return hitInfo.collider != null;
         }
