@@ -153,6 +153,8 @@ namespace Example
                 if (group) sb.Append(g.name + ": alpha " + group.alpha.ToString("F2", Inv) + "\n");
                 var button = g.GetComponent<Button>();
                 if (button) buttons.Add(button.IsInteractable() ? g.name : g.name + "(off)");
+                var agent = g.GetComponent<UnityEngine.AI.NavMeshAgent>();
+                if (agent && agent.enabled) sb.Append(g.name.Replace("(Clone)", "") + " at " + V(g.transform.position) + "\n");
             }
             var gm = GameManager._instance;
             if (gm && gm.mg_CurrentShark)

@@ -122,12 +122,14 @@ namespace Example
 
         static void Coins(Transform parent)
         {
-            Txt("Text_Coins", parent, "").gameObject.AddComponent<UpdateCoinCount>();
+            var t = Txt("Text_Coins", parent, "");
+            t.gameObject.AddComponent<UpdateCoinCount>()._CoinText = t;
         }
 
-        static void Buy(int item, System.Action paid)
+        // A button that stands for a purchase asks the store, as the scripts' own calls do.
+        static GameObject BuyBtn(string name, Transform parent, int item)
         {
-            AdManager.instance.BuyItem(item, false, ok => { if (ok) paid(); });
+            return Btn(name, parent, () => AdManager.instance.BuyItem(item, true, null));
         }
 
         // ---------- "0_Menu" ----------
@@ -147,8 +149,7 @@ namespace Example
             Btn("Btn_Settings", Obj("SettingsFrame", main).transform, () => click("Btn_Settings")).AddComponent<ButtonClickEffect>();
             Btn("Btn_StoreM", main, () => click("Btn_StoreM")).AddComponent<ButtonClickAnimation>();
             Btns(main, click, "Btn_MG", "Btn_LB", "Btn_Ach", "Btn_FreeCash");
-            menu.Btn_Rate = Btn("Btn_Rate", main, () => Debug.Log("---- Rate Us"));
-            menu.mg_BtnNoads = Btn("Btn_NoAds", main, () => Buy(0, () => PlayerPrefs.SetString("NoAds", "true")));
+            menu.mg_BtnNoads = BuyBtn("Btn_NoAds", main, 0);
             ual.Add(Btn("Btn_UALevels", main, () => menu.Call_UALPoup(true)));
 
             var settings = Page("SettingsPage", ui, "Settings", false).transform;
@@ -163,17 +164,10 @@ namespace Example
             menu.mg_BtnPacks = tabs[1];
             menu.mg_Store = Group("Store", storePage);
             var items = new List<GameObject>();
-            var prices = new Text[3];
-            for (int i = 0; i < 3; i++)
-            {
-                int n = i + 1;
-                items.Add(Btn("Btn_Coins" + n, menu.mg_Store.transform, () => Buy(10 + n, () => { })));
-                prices[i] = Txt("Text_Price" + n, items[i].transform, "$" + (n * 2 - 1) + ".99");
-            }
-            menu.Text_InappText = prices;
+            for (int i = 1; i <= 3; i++) items.Add(BuyBtn("Btn_Coins" + i, menu.mg_Store.transform, 10 + i));
             menu.mg_Store.AddComponent<StoreBtnHighlight>().mlist_Btns = items;
-            sel.mg_BtnStoreUnlockUp = Btn("Btn_StoreUnlockUp", menu.mg_Store.transform, () => Buy(1, () => { }));
-            sel.mg_BtnUnlockAll = Btn("Btn_UnlockAll", menu.mg_Store.transform, () => Buy(3, () => sel.UnlockAllLvls()));
+            sel.mg_BtnStoreUnlockUp = BuyBtn("Btn_StoreUnlockUp", menu.mg_Store.transform, 1);
+            sel.mg_BtnUnlockAll = BuyBtn("Btn_UnlockAll", menu.mg_Store.transform, 3);
             menu.mg_Packs = Group("Packs", storePage);
             Txt("Text_Packs", menu.mg_Packs.transform, "Starter pack");
 
@@ -193,7 +187,7 @@ namespace Example
 
             menu.mg_UALPopup = Obj("UALPopup", ui, false);
             Txt("Text_UAL", menu.mg_UALPopup.transform, "Unlock all levels?");
-            Btn("Btn_UALBuy", menu.mg_UALPopup.transform, () => Buy(2, () => sel.UnlockAllLvls()));
+            BuyBtn("Btn_UALBuy", menu.mg_UALPopup.transform, 2);
             Btn("Btn_UALClose", menu.mg_UALPopup.transform, () => menu.Call_UALPoup(false));
             menu.mg_BtnUAlvls = ual.ToArray();
 
@@ -243,7 +237,7 @@ namespace Example
             var b = Btns(page, click, "Btn_Play", "Btn_NextUpgrade", "Btn_PrevUpgrade", "Btn_Buy", "Btn_Youtube", "Btn_Back", "Btn_StoreM");
             up.mg_BtnPlay = b[0]; up.mg_BtnNextS = b[1]; up.mg_BtnPrevS = b[2]; up.mg_BtnBuy = b[3]; up.mg_BtnYoutube = b[4];
             up.Text_SharkCost = Txt("Text_SharkCost", b[3].transform, "");
-            up.mg_BtnUnlockAllUpgrades = new[] { Btn("Btn_UnlockAllUpgrades", page, () => Buy(1, () => up.UnlockAllUpgrades())) };
+            up.mg_BtnUnlockAllUpgrades = new[] { BuyBtn("Btn_UnlockAllUpgrades", page, 1) };
             up.mg_WarnPanel = Obj("WarnPanel", page, false);
             up.Text_Warnmsg = Txt("Text_Warnmsg", up.mg_WarnPanel.transform, "This shark is locked");
 
@@ -251,12 +245,12 @@ namespace Example
             up.mg_BtnStore = tabs[0];
             up.mg_BtnPacks = tabs[1];
             up.mg_Store = Group("Store", store);
-            up.mg_BtnStoreUnlockUp = Btn("Btn_StoreUnlockUp", up.mg_Store.transform, () => Buy(1, () => up.UnlockAllUpgrades()));
-            up.mg_BtnStoreUnlockLvl = Btn("Btn_StoreUnlockLvl", up.mg_Store.transform, () => Buy(2, () => { }));
-            up.mg_BtnUnlockAll = Btn("Btn_UnlockAll", up.mg_Store.transform, () => Buy(3, () => { }));
+            up.mg_BtnStoreUnlockUp = BuyBtn("Btn_StoreUnlockUp", up.mg_Store.transform, 1);
+            up.mg_BtnStoreUnlockLvl = BuyBtn("Btn_StoreUnlockLvl", up.mg_Store.transform, 2);
+            up.mg_BtnUnlockAll = BuyBtn("Btn_UnlockAll", up.mg_Store.transform, 3);
             up.mg_Packs = Group("Packs", store);
             Txt("Text_Packs", up.mg_Packs.transform, "Starter pack");
-            up.mg_BtnNoads = Btn("Btn_NoAds", store, () => Buy(0, () => PlayerPrefs.SetString("NoAds", "true")));
+            up.mg_BtnNoads = BuyBtn("Btn_NoAds", store, 0);
             up.spr_Sel = new Sprite();
             up.spr_Desel = new Sprite();
 
@@ -294,10 +288,9 @@ namespace Example
                 var water = Obj("Collider_Water", gm.mg_Envi.transform);
                 water.layer = 31;
                 var box = water.AddComponent<BoxCollider>();
-                box.size = new Vector3(2000, 2, 2000);
+                box.size = new Vector3(4000, 2, 4000);
                 box.center = new Vector3(0, -1, 0);
                 gm.Collider_Water = box;
-                Obj("Lookout", gm.mg_Envi.transform, 0, 0, -60);   // within the hunter's range, away from the rest
             }
             foreach (var f in typeof(GameManager).GetFields())      // WaterSplash, BloodSplash, WaterBubbles, StartEffect, RippleEffect
                 if (f.FieldType == typeof(ParticleSystem)) f.SetValue(gm, Obj(f.Name).AddComponent<ParticleSystem>());
@@ -305,11 +298,11 @@ namespace Example
             gm.clr_UnderwtrSky = new Color(0.1f, 0.3f, 0.45f, 1f);
             gm.clr_UnderwtrFog = new Color(0.05f, 0.25f, 0.4f, 1f);
 
-            var start = Obj("LevelStart", null, 0, surface ? 1 : y, 0).transform;
+            // Each level has its own start, 100 apart, and its content stands around it.
             var levels = Obj("Levels").transform;
             for (int i = 1; i <= 15; i++)
             {
-                gm.mt_LevelPos.Add(start);
+                gm.mt_LevelPos.Add(Obj("LevelStart_" + i, null, 100 * i, surface ? 1 : y, 0).transform);
                 bool under = System.Array.IndexOf(UnderwaterLevels, i) >= 0;
                 gm.mlist_Levels.Add(under == surface ? null : Level(i, levels, surface, y));
             }
@@ -385,7 +378,7 @@ namespace Example
         // holders' children; CreateObjs puts what it spawns under the level).
         static LevelInfo Level(int n, Transform parent, bool surface, float y)
         {
-            var li = Add<LevelInfo>(Obj("Level_" + n, parent));
+            var li = Add<LevelInfo>(Obj("Level_" + n, parent, 100 * n, 0, 0));
             li.mf_LevelTime = 60f;
             var t = li.transform;
             if (surface)
@@ -397,11 +390,13 @@ namespace Example
                 Spawn(li.mg_HunterObj = Obj("hunters", t), CreateObjs.e_ObjectType.Hunters, 0, y, -40);
                 Spawn(li.mg_StarsObj = Obj("stars", t), CreateObjs.e_ObjectType.Stars, 40, y, 40);
                 Spawn(li.mg_CrocodileObj = Obj("crocodiles", t), CreateObjs.e_ObjectType.Crocodile, -40, y, -40).Is_Attack = true;
+                Spawn(li.mg_CrocodileObj, CreateObjs.e_ObjectType.Crocodile, -20, y, -60);     // Is_Attack false: it roams
                 Spawn(li.mg_DeersObj = Obj("deers", t), CreateObjs.e_ObjectType.Deer, -40, y, 40);
                 var tube = Obj("Tube", t, 40, y, -40);
                 tube.AddComponent<Animator>();
                 tube.AddComponent<Rigidbody>().useGravity = false;
                 tube.AddComponent<SphereCollider>().radius = 1f;
+                Obj("Lookout", t, 0, y, -60);   // within the hunter's range, away from the rest
             }
             else
             {

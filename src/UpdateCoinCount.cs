@@ -11,7 +11,7 @@ public class UpdateCoinCount : MonoBehaviour {
 	/// </summary>
 	int currentCoinVal = -1;
 	
-	void Awake () {
+	void OnAwake () {
 	    _CoinText = GetComponent<Text>();
 		currentCoinVal = StaticVariables.mi_TotalCoins;
 		_CoinText.text = "" + currentCoinVal;

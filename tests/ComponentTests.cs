@@ -63,10 +63,10 @@ public class ComponentTests : GameTest
             cam.AddComponent<Camera>();
             cam.AddComponent<CameraRenderingScript>();
             coins = Obj("Text_Coins").AddComponent<Text>();
-            coins.gameObject.AddComponent<UpdateCoinCount>();
+            coins.gameObject.AddComponent<UpdateCoinCount>()._CoinText = coins;
         });
-        Assert.Equal("5", coins.text);
         EngineHost.Run(1f);
+        Assert.Equal("5", coins.text);
         Assert.Equal(90f, spin.transform.eulerAngles.y, 0);
         Assert.Equal(70f, Camera.main.layerCullDistances[9]);
         Assert.Equal(0f, Camera.main.layerCullDistances[8]);

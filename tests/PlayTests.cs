@@ -27,19 +27,18 @@ public class PlayTests : GameTest
         GoToLevel(Career, 2, 3);
         Assert.Equal("GamePlay_Surface", Scene);
         Assert.Equal("PlayerShark_3(Clone)", Shark.name);
-        Vector3 start = Any("LevelStart").transform.position, at = Shark.transform.position;
-        Assert.Equal(new Vector2(start.x, start.z), new Vector2(at.x, at.z));
-        Assert.Equal(new[] { "Level_2" }, GameManager._instance.mlist_Levels.Where(l => l && l.gameObject.activeSelf).Select(l => l.name));
+        StartsAt(2);
         Assert.Equal(2, Level.GetComponentsInChildren<HumanBehaviorHandler>().Length);
-        Assert.Single(Level.GetComponentsInChildren<CrocodileBehaviorHandler>());
-        Assert.Equal(new[] { "Boats : 0 / 1", "Hunters : 0 / 1", "Peoples : 0 / 2", "Stars : 0 / 1", "Crocodiles : 0 / 1", "Deers : 0 / 1" }, Rows());
-        Assert.Equal("0 / 7", Text("Text_TotalTargetCount"));
+        Assert.Equal(2, Level.GetComponentsInChildren<CrocodileBehaviorHandler>().Length);
+        Assert.Equal(new[] { "Boats : 0 / 1", "Hunters : 0 / 1", "Peoples : 0 / 2", "Stars : 0 / 1", "Crocodiles : 0 / 2", "Deers : 0 / 1" }, Rows());
+        Assert.Equal("0 / 8", Text("Text_TotalTargetCount"));
         Assert.False(Active("SurfaceHelp"));
         Assert.True(Active("Btn_Jump"));
         Assert.True(Sound_Manager._instance.Sound_PlayBG.isPlaying && Sound_Manager._instance.Sound_Surface.isPlaying);
 
         GoToLevel(Career, 1);
         Assert.Equal("GamePlay_UnderWater", Scene);
+        StartsAt(1);
         Assert.Equal(new[] { "ScubaDivers : 0 / 1", "Stars : 0 / 1", "Fishes : 0 / 3" }, Rows());
         Assert.Equal("0 / 5", Text("Text_TotalTargetCount"));
         Assert.False(Active("Btn_Jump"));
@@ -48,6 +47,17 @@ public class PlayTests : GameTest
         Go("click Btn_Help");
         Assert.False(Active("SurfaceHelp"));
         Assert.Equal(1, StaticVariables._iHelpDone);
+        Go("click Btn_Pause", "click Btn_PauseRetry", "wait 2.5", "click Btn_LFRetry", "wait 1", "click Btn_Play", "wait 1");
+        Assert.Equal(GameManager.e_Gamestate.GamePlay, State);
+        Assert.False(Active("SurfaceHelp"));
+    }
+
+    // The shark stands on the level's own start point, and only that level is active.
+    static void StartsAt(int level)
+    {
+        Vector3 start = GameManager._instance.mt_LevelPos[level - 1].position, at = Shark.transform.position;
+        Assert.Equal(new Vector2(start.x, start.z), new Vector2(at.x, at.z));
+        Assert.Equal(new[] { "Level_" + level }, GameManager._instance.mlist_Levels.Where(l => l && l.gameObject.activeSelf).Select(l => l.name));
     }
 
     [Fact]
@@ -94,7 +104,7 @@ public class PlayTests : GameTest
         Eats("Char_", 100);
         Assert.True(Controls.mg_BloodEffect.activeSelf);
         Assert.True(Sound_Manager._instance.Sound_SharkEat.isPlaying);
-        Assert.Equal("1 / 7", Text("Text_TotalTargetCount"));
+        Assert.Equal("1 / 8", Text("Text_TotalTargetCount"));
         Eats("Boat_", 100);
         Eats("Hunter", 100);
         Eats("StarTrigger", 50);
@@ -106,8 +116,8 @@ public class PlayTests : GameTest
         Eats("Crocodile", 100);
         Go("goto Lookout");
         Eats("Crocodile", 100);
-        Assert.Equal(new[] { "Boats : 1 / 1", "Hunters : 1 / 1", "Peoples : 1 / 2", "Stars : 1 / 1", "Crocodiles : 1 / 1", "Deers : 1 / 1" }, Rows());
-        Assert.Equal("6 / 7", Text("Text_TotalTargetCount"));
+        Assert.Equal(new[] { "Boats : 1 / 1", "Hunters : 1 / 1", "Peoples : 1 / 2", "Stars : 1 / 1", "Crocodiles : 1 / 2", "Deers : 1 / 1" }, Rows());
+        Assert.Equal("6 / 8", Text("Text_TotalTargetCount"));
         int score = GameManager._instance.mi_DamageScore;
         Go("key P");
         Assert.Equal(score + 50, GameManager._instance.mi_DamageScore);
@@ -175,6 +185,15 @@ public class PlayTests : GameTest
         Go("wait 50");
         Assert.True(Active("Revive"));
         Assert.Equal(GameManager.e_Gamestate.Revive, State);
+        Go("click ResumeGame", "wait 0.1");
+        Assert.Equal(GameManager.e_Gamestate.GamePlay, State);
+        Assert.InRange(TimerHandler._instance.TimeInSec, 29.8f, 30f);
+        Assert.Equal(100f, Controls.mf_CurrentHeath);
+        Go("wait 30");
+        Assert.Equal(GameManager.e_Gamestate.Revive, State);
+        Go("wait 6");
+        Assert.True(Active("LevelFailed"));
+        Assert.Equal(GameManager.e_Gamestate.LF, State);
     }
 
     [Fact]
@@ -265,13 +284,15 @@ public class PlayTests : GameTest
         GoToLevel(Career, 2);
         var swimmer = Level.GetComponentsInChildren<HumanBehaviorHandler>().Single(h => h.m_HumanState == HumanBehaviorHandler.e_HumanState.Swim).transform;
         var boat = Level.GetComponentInChildren<BoatHandler>().transform;
-        var croc = Level.GetComponentInChildren<CrocodileBehaviorHandler>().transform;
-        Vector3 s = swimmer.position, b = boat.position;
+        var crocs = Level.GetComponentsInChildren<CrocodileBehaviorHandler>();
+        Transform croc = crocs.Single(c => c._isAttack).transform, roamer = crocs.Single(c => !c._isAttack).transform;
+        Vector3 s = swimmer.position, b = boat.position, r = roamer.position;
         float d = Vector3.Distance(croc.position, Shark.transform.position);
         Go("wait 3");
         Assert.True(Vector3.Distance(s, swimmer.position) > 1f);
         Assert.True(Vector3.Distance(b, boat.position) > 1f);
         Assert.True(Vector3.Distance(croc.position, Shark.transform.position) < d - 5f);
+        Assert.True(Vector3.Distance(r, roamer.position) > 1f);
         Go("click Btn_FreeCash", "click Btn_FShare", "click Btn_MG");
         Assert.Equal(1000, StaticVariables.mi_TotalCoins);
         Assert.True(Logged("would share on Facebook"));
