@@ -1,4 +1,5 @@
 // M1–M7: the menu, "0_Menu", reached at start through "LoadingScene".
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,8 +13,7 @@ public class MenuTests : GameTest
     public void M1_Start_opens_main_page_with_music_and_coins()
     {
         StaticVariables.mi_TotalCoins = 1234;
-        Begin();
-        Assert.True(Logged("Loading Scene :::: 0_Menu"));
+        Begin();                                     // loads "LoadingScene" alone; it goes on to the menu
         Assert.Equal("0_Menu", Scene);
         Assert.Equal("Main menu", Text("Text_Page"));
         Assert.Equal(new[] { true, false, false, false }, MenuHandler._instance.mg_UIObjs.Select(p => p.activeSelf));
@@ -24,17 +24,23 @@ public class MenuTests : GameTest
     [Fact]
     public void M2_Sound_switches_off_and_on()
     {
+        StaticVariables.iSoundStatus = 0;            // saved off: applied when the menu starts
         Begin();
-        Go("click Btn_Settings", "click Btn_Sound", "wait 0.2");
-        Assert.Equal(0, StaticVariables.iSoundStatus);
-        Assert.Equal(0f, AudioListener.volume);
-        Assert.Equal("Sound Off", Text("Text_SoundOff"));
-        Assert.False(Active("Text_SoundOn"));
+        Go("click Btn_Settings");
+        SoundIs(false);
         Go("click Btn_Sound", "wait 0.2");
         Assert.Equal(1, StaticVariables.iSoundStatus);
-        Assert.Equal(1f, AudioListener.volume);
-        Assert.Equal("Sound On", Text("Text_SoundOn"));
-        Assert.False(Active("Text_SoundOff"));
+        SoundIs(true);
+        Go("click Btn_Sound", "wait 0.2");
+        Assert.Equal(0, StaticVariables.iSoundStatus);
+        SoundIs(false);
+    }
+
+    static void SoundIs(bool on)
+    {
+        Assert.Equal(on ? 1f : 0f, AudioListener.volume);
+        Assert.Equal(on ? "Sound On" : "Sound Off", Text(on ? "Text_SoundOn" : "Text_SoundOff"));
+        Assert.False(Active(on ? "Text_SoundOff" : "Text_SoundOn"));
     }
 
     [Fact]
@@ -65,42 +71,49 @@ public class MenuTests : GameTest
     public void M4_Mode_and_levels_show_numbers_and_locks()
     {
         StaticVariables.mi_UnlockedLevelsCr = 3;
+        StaticVariables.mi_UnlockedLevelsTa = 2;
         Begin();
         Go("click Btn_Play");
         Assert.Equal("Choose a mode", Text("Text_Page"));
         Go("click Btn_Career", "wait 1");
         Assert.Equal("Career", Text("Text_Page"));
         var sel = LevelSelectionHandler._instance;
-        for (int i = 1; i <= 15; i++)
-        {
-            Assert.Equal(" " + i, Text("Text_LevelC_" + i));
-            Assert.Equal(i > 3, Locked("C", i));
-            var sprite = Find("LevelC_" + i).transform.GetChild(0).GetComponent<Image>().sprite;
-            Assert.Same(i <= 3 ? sel.mlist_sprULC[i - 1] : sel.mlist_sprLC[i - 1], sprite);
-        }
+        ListShows("C", 3, sel.mlist_sprULC, sel.mlist_sprLC);
         Go("click Btn_LSBack", "wait 0.1");
         Assert.Equal("Choose a mode", Text("Text_Page"));
         Assert.False(Active("LevelSelC"));
         Go("click Btn_Timer", "wait 1");
         Assert.Equal("Timer Attack", Text("Text_Page"));
-        Assert.Equal(" 15", Text("Text_LevelT_15"));
-        Assert.False(Locked("T", 1));
-        Assert.True(Locked("T", 2));
+        ListShows("T", 2, sel.mlist_sprULT, sel.mlist_sprLT);
+    }
+
+    // Each level's number, its lock, and its open or locked sprite.
+    static void ListShows(string m, int unlocked, List<Sprite> open, List<Sprite> shut)
+    {
+        for (int i = 1; i <= 15; i++)
+        {
+            Assert.Equal(" " + i, Text("Text_Level" + m + "_" + i));
+            Assert.Equal(i > unlocked, Locked(m, i));
+            var sprite = Find("Level" + m + "_" + i).transform.GetChild(0).GetComponent<Image>().sprite;
+            Assert.Same(i <= unlocked ? open[i - 1] : shut[i - 1], sprite);
+        }
     }
 
     [Fact]
     public void M5_Choose_a_level_loads_Upgrade_or_asks_the_store()
     {
         StaticVariables.mi_UnlockedLevelsCr = 2;
+        StaticVariables.mi_UnlockedLevelsTa = 3;
         Begin();
         Go("click Btn_Play", "click Btn_Career", "click LevelC_3", "wait 0.5");
         Assert.True(Logged("BuyItem :::: item 2 not paid"));
         Assert.Equal(1, StaticVariables.mi_CurrentLevel);
         Assert.Equal(2, StaticVariables.mi_UnlockedLevelsCr);
         Assert.Equal("0_Menu", Scene);
-        Go("click LevelC_2", "wait 1");
-        Assert.Equal(2, StaticVariables.mi_CurrentLevel);
-        Assert.True(Logged("Loading Scene :::: Upgrade"));
+        Go("click Btn_LSBack", "click Btn_Timer", "click LevelT_3");
+        Assert.Equal(3, StaticVariables.mi_CurrentLevel);
+        Assert.Equal("LoadingScene", Scene);
+        Go("wait 1");
         Assert.Equal("Upgrade", Scene);
     }
 

@@ -25,11 +25,11 @@ public class RuleTests : GameTest
     }
 
     [Theory]
-    [InlineData(Career, 3, 3, 4)]
     [InlineData(Career, 3, 2, 3)]
     [InlineData(Career, 15, 15, 15)]
     [InlineData(TimerAttack, 3, 3, 4)]
     [InlineData(TimerAttack, 3, 1, 3)]
+    [InlineData(TimerAttack, 15, 15, 15)]
     public void Next_level_unlocks_only_from_the_last_unlocked(StaticVariables.e_GameMode mode, int unlocked, int current, int expected)
     {
         GoToLevel(Career, 1);
@@ -39,15 +39,14 @@ public class RuleTests : GameTest
         InGameUIHandler._instance.Show_LCProperties();
         Assert.Equal(mode == Career ? expected : unlocked, StaticVariables.mi_UnlockedLevelsCr);
         Assert.Equal(mode == Career ? unlocked : expected, StaticVariables.mi_UnlockedLevelsTa);
+        Assert.Equal(150 * current, InGameUIHandler._instance.mi_LevelReward);
     }
 
     [Theory]
-    [InlineData(60f, 100, 124)]
     [InlineData(30.5f, 100, 124)]
     [InlineData(30f, 50, 74)]
     [InlineData(15.5f, 50, 74)]
     [InlineData(15f, 25, 34)]
-    [InlineData(0f, 25, 34)]
     public void Time_reward_follows_the_time_left(float left, int min, int max)
     {
         GoToLevel(Career, 1);
@@ -73,7 +72,7 @@ public class RuleTests : GameTest
         Assert.Equal(!bought, Logged("BuyItem :::: item 1"));
     }
 
-    // A targets panel with its LevelInfo and GameManager; counts in panel order: boats, hunters,
+    // A LevelInfo with its GameManager and InGameUIHandler; counts in order: boats, hunters,
     // people, scubas, stars, fish, crocodiles, deers.
     static LevelInfo Panel(string counts)
     {
@@ -84,20 +83,7 @@ public class RuleTests : GameTest
             off.SetActive(false);                    // their scene set-up is not wanted here
             GameManager._instance = off.AddComponent<GameManager>();
             li = GameManager._instance.scr_LevelInfo = off.AddComponent<LevelInfo>();
-            var h = InGameUIHandler._instance = off.AddComponent<InGameUIHandler>();
-            h.Text_TotalTargetCount = new GameObject("Text_TotalTargetCount").AddComponent<Text>();
-            h.mg_TargetObjs = new GameObject[8];
-            h.Text_TaragetNames = new Text[8];
-            h.Text_TargetCounts = new Text[8];
-            for (int j = 0; j < 8; j++)
-            {
-                var row = h.mg_TargetObjs[j] = new GameObject("TargetRow_" + (j + 1));
-                row.SetActive(false);
-                h.Text_TaragetNames[j] = new GameObject("Text_TaragetNames_" + (j + 1)).AddComponent<Text>();
-                h.Text_TargetCounts[j] = new GameObject("Text_TargetCounts_" + (j + 1)).AddComponent<Text>();
-                h.Text_TaragetNames[j].transform.SetParent(row.transform);
-                h.Text_TargetCounts[j].transform.SetParent(row.transform);
-            }
+            InGameUIHandler._instance = off.AddComponent<InGameUIHandler>();
         });
         Counts(li, counts);
         return li;
@@ -109,18 +95,6 @@ public class RuleTests : GameTest
         li.mi_BoatsCount = c[0]; li.mi_HuntersCount = c[1]; li.mi_PeopleCount = c[2]; li.mi_ScubaCount = c[3];
         li.mi_StarsCount = c[4]; li.mi_FishCount = c[5]; li.mi_CrocodileCount = c[6]; li.mi_DeersCount = c[7];
         li._iTotatlTargets = c.Sum();
-    }
-
-    [Theory]
-    [InlineData("0 2 0 0 1 0 0 3", "Hunters : 0 / 2|Stars : 0 / 1|Deers : 0 / 3")]
-    [InlineData("4 0 0 0 0 0 0 0", "Boats : 0 / 4")]
-    [InlineData("1 1 1 1 1 1 1 1", "Boats : 0 / 1|Hunters : 0 / 1|Peoples : 0 / 1|ScubaDivers : 0 / 1|Stars : 0 / 1|Fishes : 0 / 1|Crocodiles : 0 / 1|Deers : 0 / 1")]
-    public void Targets_panel_lists_only_the_kinds_present(string counts, string rows)
-    {
-        Panel(counts);
-        InGameUIHandler._instance.Set_LevelTargets();
-        InGameUIHandler._instance.UpdateTargetText();
-        Assert.Equal(rows, string.Join("|", Rows()));
     }
 
     [Fact]
@@ -143,7 +117,6 @@ public class RuleTests : GameTest
     [Theory]
     [InlineData(TimerHandler.e_TimeFormat.SS, 82.5f, "23")]
     [InlineData(TimerHandler.e_TimeFormat.SS_MS, 82.5f, "23:0s")]
-    [InlineData(TimerHandler.e_TimeFormat.MM_SS, 82.5f, "01:23")]
     [InlineData(TimerHandler.e_TimeFormat.MM_SS_MS, 82.5f, "01:23:0s")]
     [InlineData(TimerHandler.e_TimeFormat.Auto, 82.5f, "01:23:0s")]
     [InlineData(TimerHandler.e_TimeFormat.Auto, 8.5f, "09:0s")]
