@@ -170,11 +170,12 @@ public class CameraControlles : MonoBehaviour
         if (!zoomMode)
         {
             zoomMode = true;
+            _targetFieldOfView = 40;
         }
         else
         {
             zoomMode = false;
-            _targetFieldOfView = 40;
+            _targetFieldOfView = 60;
         }
     }
 

@@ -38,6 +38,13 @@ public class HunterBehavior : MonoBehaviour
                 m_HunterState=e_HunterState.Shoot;
                 InvokeRepeating("ShootPlayer",1f,2f);
             }
+            else if(distnc>mf_DistncetoShoot && mb_CanShoot)
+            {
+                mb_CanShoot=false;
+                CancelInvoke("ShootPlayer");
+                if(m_HunterState==e_HunterState.Shoot)
+                    m_HunterState=e_HunterState.Idle;
+            }
             
             m_Animator.SetInteger("AnimCount",(int)m_HunterState);
         }

@@ -123,7 +123,8 @@ public class MouseOrbitImproved : MonoBehaviour {
 					Ydiff = t.deltaPosition.y;
 				}
 
-				if(isRotatenow)
+				// Rotatenow reads every touch itself, so it runs once a frame.
+				if(isRotatenow && i == 0)
 				{
 					Rotatenow();
 				}

@@ -70,12 +70,12 @@ public class TimerHandler : MonoBehaviour {
     public bool TimerCanRun;
     public void TimerInc()
     {
-        if (TimeInSec > 0 && TimerCanRun)
+        if (TimeInSec >= 0 && TimerCanRun)
         {
             TimeInSec += Time.deltaTime;
             min = Mathf.CeilToInt(TimeInSec) / 60;
             Sec = Mathf.CeilToInt(TimeInSec) % 60;
-            MilliSec = Mathf.CeilToInt(TimeInSec * 1000) % 100;
+            MilliSec = Mathf.CeilToInt(TimeInSec * 100) % 100;
 
             Update_TimeText();
         }
@@ -95,7 +95,7 @@ public class TimerHandler : MonoBehaviour {
             TimeInSec -= Time.deltaTime;
             min = Mathf.CeilToInt(TimeInSec) / 60;
             Sec = Mathf.CeilToInt(TimeInSec) % 60;
-            MilliSec = Mathf.CeilToInt(TimeInSec * 1000) % 100;
+            MilliSec = Mathf.CeilToInt(TimeInSec * 100) % 100;
 
             Update_TimeText();
         }

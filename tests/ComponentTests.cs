@@ -112,9 +112,11 @@ public class ComponentTests : GameTest
         EngineHost.Run(5f);
         Assert.Equal(8.5f, cc.transform.localEulerAngles.x, 1);
         cc.ZoomCamera();
-        cc.ZoomCamera();
         EngineHost.Run(1.5f);
         Assert.Equal(40f, cam.fieldOfView);
+        cc.ZoomCamera();
+        EngineHost.Run(1.5f);
+        Assert.Equal(60f, cam.fieldOfView);
     }
 
     public class DinoTarget : MonoBehaviour

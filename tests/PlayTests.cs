@@ -78,6 +78,8 @@ public class PlayTests : GameTest
         x = orbit.x;
         Go("drag 100 0");
         Assert.Equal(x + 112.5f, orbit.x, 1);
+        EngineHost.Drag(new Vector2(100, 0), 2);
+        Assert.Equal(x + 337.5f, orbit.x, 1);       // two fingers, each counted once
         float y = Shark.transform.position.y;
         Go("stick 0 1", "wait 0.5", "click Btn_Jump", "wait 0.3");
         Assert.True(Shark.transform.position.y > y + 1f);
@@ -137,6 +139,8 @@ public class PlayTests : GameTest
         Assert.Equal(85f, Controls.mf_CurrentHeath);
         Assert.True(Active("Bullet(Clone)"));
         Go("wait 2");
+        Assert.Equal(70f, Controls.mf_CurrentHeath);
+        Go("goto LevelStart_2", "wait 4");
         Assert.Equal(70f, Controls.mf_CurrentHeath);
         Bite(1);
         Assert.Equal(55f, Controls.mf_CurrentHeath);

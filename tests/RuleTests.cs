@@ -116,10 +116,10 @@ public class RuleTests : GameTest
 
     [Theory]
     [InlineData(TimerHandler.e_TimeFormat.SS, 82.5f, "23")]
-    [InlineData(TimerHandler.e_TimeFormat.SS_MS, 82.5f, "23:0s")]
-    [InlineData(TimerHandler.e_TimeFormat.MM_SS_MS, 82.5f, "01:23:0s")]
-    [InlineData(TimerHandler.e_TimeFormat.Auto, 82.5f, "01:23:0s")]
-    [InlineData(TimerHandler.e_TimeFormat.Auto, 8.5f, "09:0s")]
+    [InlineData(TimerHandler.e_TimeFormat.SS_MS, 82.5f, "23:50s")]
+    [InlineData(TimerHandler.e_TimeFormat.MM_SS_MS, 82.5f, "01:23:50s")]
+    [InlineData(TimerHandler.e_TimeFormat.Auto, 82.5f, "01:23:50s")]
+    [InlineData(TimerHandler.e_TimeFormat.Auto, 8.5f, "09:50s")]
     public void Timer_text_formats(TimerHandler.e_TimeFormat format, float left, string text)
     {
         TimerHandler t = null;

@@ -304,19 +304,23 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
 
-        public static void Drag(Vector2 delta)
+        public static void Drag(Vector2 delta, int fingers = 1)
         {
             const int moves = 10;
             var p = new Vector2(500f, 500f);
-            Input.touchList.Add(new Touch { fingerId = 0, position = p, phase = TouchPhase.Began });
-            Engine.Step();
+            Touches(fingers, p, Vector2.zero, TouchPhase.Began);
             for (int i = 0; i < moves; i++)
             {
                 p += delta / moves;
-                Input.touchList.Add(new Touch { fingerId = 0, position = p, deltaPosition = delta / moves, phase = TouchPhase.Moved });
-                Engine.Step();
+                Touches(fingers, p, delta / moves, TouchPhase.Moved);
             }
-            Input.touchList.Add(new Touch { fingerId = 0, position = p, phase = TouchPhase.Ended });
+            Touches(fingers, p, Vector2.zero, TouchPhase.Ended);
+        }
+
+        static void Touches(int fingers, Vector2 p, Vector2 delta, TouchPhase phase)
+        {
+            for (int f = 0; f < fingers; f++)
+                Input.touchList.Add(new Touch { fingerId = f, position = p + new Vector2(0f, 50f * f), deltaPosition = delta, phase = phase });
             Engine.Step();
         }
 
