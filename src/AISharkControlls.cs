@@ -87,6 +87,16 @@ public class AISharkControlls : MonoBehaviour
     void TakeTarget()
     {
         _rand = Random.Range(0, 3); //0-->Human , 1-->Boat
+        // An empty list has no target: take the other kind, or stop once both are empty.
+        if (AIMultiPlayerSetup._instance.mlist_Humans.Count + AIMultiPlayerSetup._instance.mlist_Boats.Count == 0)
+        {
+            _canTakeTarget = false;
+            return;
+        }
+        if (AIMultiPlayerSetup._instance.mlist_Humans.Count == 0)
+            _rand = 1;
+        else if (AIMultiPlayerSetup._instance.mlist_Boats.Count == 0)
+            _rand = 0;
 
         _isDead = false;
         if (_rand == 0)
@@ -113,6 +123,17 @@ public class AISharkControlls : MonoBehaviour
     {
         if (m_Agent.enabled && _canTakeTarget)
         {
+            // The lists are shared: once another shark or the player takes a target, the stored index moves.
+            if (_rand == 0)
+                _Htarget = AIMultiPlayerSetup._instance.mlist_Humans.FindIndex(h => h && h.transform == _tTargetpos);
+            else
+                _Btarget = AIMultiPlayerSetup._instance.mlist_Boats.FindIndex(b => b && b.transform == _tTargetpos);
+            if ((_rand == 0 ? _Htarget : _Btarget) < 0)
+            {
+                TakeTarget();
+                return;
+            }
+
             if (m_Agent.remainingDistance > 3)
             {
                 if (_rand == 0)

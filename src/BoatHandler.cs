@@ -71,6 +71,7 @@ public class BoatHandler : MonoBehaviour
         }
         else
         {
+            AIMultiPlayerSetup._instance.mlist_Boats.Remove(this);
             m_Agent.enabled = false;
             StartCoroutine(GameManager._instance.SplashEffect(0.1f));
 

@@ -102,6 +102,7 @@ public class HumanBehaviorHandler : MonoBehaviour
             }
             else
             {
+                AIMultiPlayerSetup._instance.mlist_Humans.Remove(this);
                 AIMultiPlayerSetup._instance._iTargetDoneCount++;
                 InGameUIHandler._instance.UpdateTargetText_Multiplayer();
             }

@@ -12,6 +12,6 @@ public class RotateObject : MonoBehaviour {
 	// Update is called once per frame
 	void Update (){
 		// Scaled by deltaTime, so the speed is degrees per second at any frame rate.
-		transform.Rotate(transform.up * RoteationSpeed * Time.deltaTime);
+		transform.Rotate((mb_ZAxis ? Vector3.forward : Vector3.up) * RoteationSpeed * Time.deltaTime);
 	}
 }

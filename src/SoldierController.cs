@@ -126,6 +126,7 @@ public class SoldierController: MonoBehaviour
 
 			_animator.SetInteger("AnimCount",5);
 
+			CancelInvoke("MoveTowardsObj");
 			InvokeRepeating("MoveTowardsObj",0.25f,0.25f);
 		} 
 		else if( isMoving && agent.remainingDistance <= stopDistance) 
