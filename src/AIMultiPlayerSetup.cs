@@ -32,9 +32,9 @@ public class AIMultiPlayerSetup : MonoBehaviour
         for (int i = 0; i < mi_AICount; i++)
         {
             _opponentShark = "AIShark_" + (i + 1);
-            Vector3 vv = mt_PlayerPos.position + new Vector3(0f, 0f, Random.Range(-15, 15));
-            Debug.Log("-----Pos :::: " + vv);
-            GameObject g = Instantiate(Resources.Load(_opponentShark), vv, mt_PlayerPos.rotation) as GameObject;
+            Vector3 _spawnPos = mt_PlayerPos.position + new Vector3(0f, 0f, Random.Range(-15, 15));
+            Debug.Log("-----Pos :::: " + _spawnPos);
+            GameObject g = Instantiate(Resources.Load(_opponentShark), _spawnPos, mt_PlayerPos.rotation) as GameObject;
             mlist_AISharks.Add(g.gameObject);
         }
     }

@@ -73,7 +73,7 @@ public class AISharkControlls : MonoBehaviour
         Invoke("TakeTarget", 1.0f);
 
         int iRnd = Random.Range(0, AI_Sharknames.Count);
-        ms_SharkName = AI_Sharknames[iRnd].ToString();
+        ms_SharkName = AI_Sharknames[iRnd];
         AI_Sharknames.Remove(ms_SharkName);
 
         _displayName.text = string.Empty + ms_SharkName;

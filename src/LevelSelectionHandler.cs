@@ -164,12 +164,12 @@ public class LevelSelectionHandler : MonoBehaviour
 		// value.
 		if(StaticVariables.mi_UnlockedLevelsCr > 3)
 		{
-			_scrollCareer.value = (float)StaticVariables.mi_UnlockedLevelsCr/(float)StaticVariables.mi_TotalLevelsC;
+			_scrollCareer.value = (float)StaticVariables.mi_UnlockedLevelsCr/StaticVariables.mi_TotalLevelsC;
 		}
 
 		if(StaticVariables.mi_UnlockedLevelsTa > 3)
 		{
-			_scrollTimer.value = (float)StaticVariables.mi_UnlockedLevelsTa/(float)StaticVariables.mi_TotalLevelsT;
+			_scrollTimer.value = (float)StaticVariables.mi_UnlockedLevelsTa/StaticVariables.mi_TotalLevelsT;
 		}
 	}
 	

@@ -188,7 +188,7 @@ public class MouseOrbitImproved : MonoBehaviour {
 		Desiredcamspeed = 6f;
 
 		// Speedofcam starts at 0 and eases toward 6, so the camera catches up slowly at first.
-		Speedofcam = Mathf.Lerp(Speedofcam,Desiredcamspeed,1f / 1 * Time.deltaTime);
+		Speedofcam = Mathf.Lerp(Speedofcam,Desiredcamspeed,Time.deltaTime);
 
 		rotation = Quaternion.Euler(y, x, 0);
 		distance = Mathf.Clamp(distance - Input.GetAxis("Mouse ScrollWheel") * 5, distanceMin, distanceMax);

@@ -49,9 +49,8 @@ public class SharkControlls : MonoBehaviour {
 
 		targetDirection = _hor * right + _ver * forward;
 		
-		Vector3 _tempDir = targetDirection;
-		moveDirection.z = _tempDir.z;
-		moveDirection.x = _tempDir.x;
+		moveDirection.z = targetDirection.z;
+		moveDirection.x = targetDirection.x;
 
 		Debug.Log(" ---- Magnitude :::: "+_rigid.velocity.magnitude);
 

@@ -80,7 +80,7 @@ public class UpgradeManager : MonoBehaviour
 		
 		Check_BtnVisibility();
 		// The int sound status is used as volume, so 0 mutes and 1 plays at full volume.
-		AudioListener.volume = (float)StaticVariables.iSoundStatus;
+		AudioListener.volume = StaticVariables.iSoundStatus;
 		if(Sound_Manager._instance)
 		{
 			Sound_Manager._instance.Stop_AllSounds();
@@ -410,8 +410,8 @@ public class UpgradeManager : MonoBehaviour
 			// The string is rebuilt from the edited chars. It keeps its length and only flag ID -
 			// 1 changes.
 			StaticVariables.strUnlockedSharks = string.Empty;
-			foreach (char str in c_Shark) {
-				StaticVariables.strUnlockedSharks = StaticVariables.strUnlockedSharks + str;
+			foreach (char c in c_Shark) {
+				StaticVariables.strUnlockedSharks = StaticVariables.strUnlockedSharks + c;
 			}
 			Check_Availability(); 
 
@@ -430,8 +430,8 @@ public class UpgradeManager : MonoBehaviour
 		// Index 1 is shark ID 2, the share-unlocked shark.
 		c_Shark [1] = '1';
 		StaticVariables.strUnlockedSharks = string.Empty;
-		foreach (char str in c_Shark) {
-			StaticVariables.strUnlockedSharks = StaticVariables.strUnlockedSharks + str;
+		foreach (char c in c_Shark) {
+			StaticVariables.strUnlockedSharks = StaticVariables.strUnlockedSharks + c;
 		}
 		if (mg_WarnPanel.activeInHierarchy)
 			mg_WarnPanel.SetActive (false);
