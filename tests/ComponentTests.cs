@@ -1,4 +1,4 @@
-// C1–C5: components that scenes attach, on objects built here.
+// Components that scenes attach, on objects built here.
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
@@ -14,7 +14,7 @@ public class ComponentTests : GameTest
     }
 
     [Fact]
-    public void C1_Press_feedback_shrinks_and_bounces_back()
+    public void Press_feedback_shrinks_and_bounces_back()
     {
         GameObject frame = null, effect = null, ui = null, anim = null;
         EngineHost.Build(() =>
@@ -46,7 +46,7 @@ public class ComponentTests : GameTest
     }
 
     [Fact]
-    public void C2_Rotate_present_cull_and_coin_label()
+    public void Rotate_present_cull_and_coin_label()
     {
         StaticVariables.mi_TotalCoins = 5;
         GameObject spin = null, model = null;
@@ -85,7 +85,7 @@ public class ComponentTests : GameTest
     }
 
     [Fact]
-    public void C3_CameraControlles_drags_within_limits_and_eases_zoom()
+    public void CameraControlles_drags_within_limits_and_eases_zoom()
     {
         Camera cam = null;
         CameraControlles cc = null;
@@ -126,7 +126,7 @@ public class ComponentTests : GameTest
     }
 
     [Fact]
-    public void C4_SoldierController_walks_stops_80_away_and_shoots_Dino()
+    public void SoldierController_walks_stops_80_away_and_shoots_Dino()
     {
         SoldierController s = null;
         GameObject dino = null;
@@ -158,7 +158,7 @@ public class ComponentTests : GameTest
     }
 
     [Fact]
-    public void C5_SharkControlls_thrusts_to_4_drags_turns_past_dead_zone_and_jumps()
+    public void SharkControlls_thrusts_to_4_drags_turns_past_dead_zone_and_jumps()
     {
         GameObject shark = null, stick = null;
         EngineHost.Build(() =>

@@ -1,4 +1,4 @@
-// M1–M7: the menu, "0_Menu", reached at start through "LoadingScene".
+// The menu, "0_Menu", reached at start through "LoadingScene".
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -10,7 +10,7 @@ public class MenuTests : GameTest
     static bool Locked(string m, int i) { return Any("im_Lock" + m + "_" + i).GetComponent<Image>().enabled; }
 
     [Fact]
-    public void M1_Start_opens_main_page_with_music_and_coins()
+    public void Start_opens_main_page_with_music_and_coins()
     {
         StaticVariables.mi_TotalCoins = 1234;
         Begin();                                     // loads "LoadingScene" alone; it goes on to the menu
@@ -22,7 +22,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M2_Sound_switches_off_and_on()
+    public void Sound_switches_off_and_on()
     {
         StaticVariables.iSoundStatus = 0;            // saved off: applied when the menu starts
         Begin();
@@ -44,7 +44,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M3_Store_and_packs_fade_and_one_button_pulses()
+    public void Store_and_packs_fade_and_one_button_pulses()
     {
         Begin();
         Go("click Btn_StoreM", "wait 1");
@@ -68,7 +68,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M4_Mode_and_levels_show_numbers_and_locks()
+    public void Mode_and_levels_show_numbers_and_locks()
     {
         StaticVariables.mi_UnlockedLevelsCr = 3;
         StaticVariables.mi_UnlockedLevelsTa = 2;
@@ -100,7 +100,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M5_Choose_a_level_loads_Upgrade_or_asks_the_store()
+    public void Choose_a_level_loads_Upgrade_or_asks_the_store()
     {
         StaticVariables.mi_UnlockedLevelsCr = 2;
         StaticVariables.mi_UnlockedLevelsTa = 3;
@@ -118,7 +118,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M6_Services_are_reached_and_free_cash_adds_1000()
+    public void Services_are_reached_and_free_cash_adds_1000()
     {
         Begin();
         Go("click Btn_MG", "click Btn_LB", "click Btn_Ach", "click Btn_FreeCash", "wait 0.1");
@@ -131,7 +131,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M7_Unlock_all_levels_opens_both_modes_and_hides_offers()
+    public void Unlock_all_levels_opens_both_modes_and_hides_offers()
     {
         Begin();
         LevelSelectionHandler._instance.UnlockAllLvls();

@@ -1,4 +1,4 @@
-// G1–G11: play in "GamePlay_Surface" (level 2) and "GamePlay_UnderWater" (level 1).
+// Play in "GamePlay_Surface" (level 2) and "GamePlay_UnderWater" (level 1).
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -22,7 +22,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G1_Level_start_places_the_shark_and_lists_the_targets()
+    public void Level_start_places_the_shark_and_lists_the_targets()
     {
         GoToLevel(Career, 2, 3);
         Assert.Equal("GamePlay_Surface", Scene);
@@ -61,7 +61,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G2_Steering_thrusts_turns_orbits_jumps_and_dives()
+    public void Steering_thrusts_turns_orbits_jumps_and_dives()
     {
         GoToLevel(Career, 2);
         var orbit = GameManager._instance.scr_MouseOrbit;
@@ -100,7 +100,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G3_Eating_scores_and_counts_every_kind_of_target()
+    public void Eating_scores_and_counts_every_kind_of_target()
     {
         GoToLevel(Career, 2);
         Eats("Char_", 100);
@@ -132,7 +132,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G4_Hazards_shoot_blast_and_bite()
+    public void Hazards_shoot_blast_and_bite()
     {
         GoToLevel(Career, 2);
         Go("goto Lookout", "wait 1.1");
@@ -159,7 +159,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G5_Level_complete_pays_rewards_and_unlocks_the_next_level()
+    public void Level_complete_pays_rewards_and_unlocks_the_next_level()
     {
         GoToLevel(Career, 1);
         Go("goto ScubaDiver", "goto StarTrigger", "goto Fish_", "goto Fish_", "goto Fish_", "wait 1.9");
@@ -178,7 +178,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G6_Timer_Attack_counts_down_after_help_then_offers_revive()
+    public void Timer_Attack_counts_down_after_help_then_offers_revive()
     {
         GoToLevel(TimerAttack, 1);
         Assert.True(Active("TimerPanel"));
@@ -201,7 +201,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G7_Revive_by_video_or_keys_else_the_level_fails()
+    public void Revive_by_video_or_keys_else_the_level_fails()
     {
         GoToLevel(Career, 2);
         Bite(7);
@@ -228,7 +228,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G8_Level_failed_pays_and_leads_to_upgrade_menu_or_level_list()
+    public void Level_failed_pays_and_leads_to_upgrade_menu_or_level_list()
     {
         GoToLevel(Career, 2);
         Go("goto Char_", "click Btn_Pause", "click Btn_PauseRetry", "wait 2.5");
@@ -250,7 +250,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G9_Pause_stops_time_resume_restarts_retry_fails()
+    public void Pause_stops_time_resume_restarts_retry_fails()
     {
         GoToLevel(Career, 2);
         Go("stick 0 1", "wait 1", "click Btn_Pause");
@@ -270,7 +270,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G10_Targets_panel_slides_open_and_shut()
+    public void Targets_panel_slides_open_and_shut()
     {
         GoToLevel(Career, 2);
         var panel = Find("TargetsPanel").transform;
@@ -283,7 +283,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G11_Life_in_the_level_moves_and_in_game_buttons_reach_stand_ins()
+    public void Life_in_the_level_moves_and_in_game_buttons_reach_stand_ins()
     {
         GoToLevel(Career, 2);
         var swimmer = Level.GetComponentsInChildren<HumanBehaviorHandler>().Single(h => h.m_HumanState == HumanBehaviorHandler.e_HumanState.Swim).transform;

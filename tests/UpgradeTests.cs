@@ -1,4 +1,4 @@
-// U1–U7: the "Upgrade" scene, reached from the menu's level list.
+// The "Upgrade" scene, reached from the menu's level list.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -10,7 +10,7 @@ public class UpgradeTests : GameTest
     static void Next(int times = 1) { for (int i = 0; i < times; i++) Go("click Btn_NextUpgrade", "wait 1"); }
 
     [Fact]
-    public void U1_Browse_sharks_slides_models_and_shows_details()
+    public void Browse_sharks_slides_models_and_shows_details()
     {
         Begin();
         ToUpgrade();
@@ -36,7 +36,7 @@ public class UpgradeTests : GameTest
     }
 
     [Fact]
-    public void U2_Buy_with_coins_or_ask_the_store()
+    public void Buy_with_coins_or_ask_the_store()
     {
         StaticVariables.mi_TotalCoins = 2500;
         Begin();
@@ -55,7 +55,7 @@ public class UpgradeTests : GameTest
     }
 
     [Fact]
-    public void U3_Share_unlocks_shark_2_a_second_later()
+    public void Share_unlocks_shark_2_a_second_later()
     {
         Begin();
         ToUpgrade();
@@ -70,7 +70,7 @@ public class UpgradeTests : GameTest
     }
 
     [Fact]
-    public void U4_Play_loads_the_level_with_an_unlocked_shark_only()
+    public void Play_loads_the_level_with_an_unlocked_shark_only()
     {
         StaticVariables.mi_UnlockedLevelsCr = 2;
         Begin();
@@ -92,7 +92,7 @@ public class UpgradeTests : GameTest
     }
 
     [Fact]
-    public void U5_Store_hides_sharks_and_switches_with_fades()
+    public void Store_hides_sharks_and_switches_with_fades()
     {
         Begin();
         ToUpgrade();
@@ -116,7 +116,7 @@ public class UpgradeTests : GameTest
     }
 
     [Fact]
-    public void U6_Back_opens_the_menu_on_the_mode_level_list()
+    public void Back_opens_the_menu_on_the_mode_level_list()
     {
         Begin();
         ToUpgrade("Timer");
@@ -129,7 +129,7 @@ public class UpgradeTests : GameTest
     }
 
     [Fact]
-    public void U7_Unlock_all_sharks_unlocks_every_shark_and_hides_offers()
+    public void Unlock_all_sharks_unlocks_every_shark_and_hides_offers()
     {
         Begin();
         ToUpgrade();
